@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -22,7 +21,7 @@ namespace ColorComboBoxTest
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
 				graphics.Clear(Color.White);
-				DrawItemEventArgs args = new DrawItemEventArgs(graphics, comboBox.Font, new Rectangle(0, 0, 400, 30),
+				DrawItemEventArgs args = new DrawItemEventArgs(graphics, comboBox.Font, new Rectangle(Point.Empty, bitmap.Size),
 					index, DrawItemState.None, Color.Black, Color.White);
 				typeof(ComboBox).GetMethod("OnDrawItem", BindingFlags.Instance | BindingFlags.NonPublic)
 					.Invoke(comboBox, new object[] { args });
